@@ -459,8 +459,7 @@ namespace MelneNo
 				"Ukrainian",
 				"Urdu",
 				"Vietnamese",
-				"Welsh",
-				""});
+				"Welsh"});
 			source_popup.SelectedIndex = 0;
 
 			target_popup.ListItems.Clear();
@@ -509,8 +508,7 @@ namespace MelneNo
 				"Ukrainian",
 				"Urdu",
 				"Vietnamese",
-				"Welsh",
-				""});
+				"Welsh"});
 			target_popup.SelectedIndex = 0;
 
 			target_label.Text = UIStringTable.Get(UIStringID.ID_SELECT_TARGET);
@@ -584,6 +582,12 @@ namespace MelneNo
 				Console.WriteLine("back button");
 				#endif
 				UISystem.PopScene();
+			};
+
+			this.bing_btn.ButtonAction += (object sender, TouchEventArgs e) => {
+				SettingScene settingScene = new SettingScene();
+				settingScene.HomeScene = this;
+				UISystem.PushScene(settingScene);
 			};
 
             string path = SettingUtil.getInstace().GetWallPaperMainBgPath();

@@ -43,12 +43,14 @@ namespace MelneNo
 
         public bool SaveConfigInfo(bool isSheShiDu = true)
         {
+            bool savedRes = false;
             using (FileStream fs = File.Open(DEFAULT_CONFIG_FILE_PATH, FileMode.OpenOrCreate))
             {
-                // The value is built but never written, and the method always returns false.
                 String writerInfo = isSheShiDu ? 1 + "" : 0 + "";
+                byte[] bytes = System.Text.Encoding.UTF8.GetBytes(DEFAULT_DISPLAY_SHESHI_OR_HUASHI_KEY + writerInfo);
+                fs.Write(bytes, 0, bytes.Length);
+                savedRes = true;
             }
-            bool savedRes = false;
             return savedRes;
         }
 
@@ -127,11 +129,8 @@ namespace MelneNo
         {
             string newFileName = null;
             if(!string.IsNullOrEmpty(path)){
-                // The result keeps the leading slash, so "/a/b.jpg" gives "/b.jpg"; a path with no
-                // slash comes back whole.
-                int lastIndexOf = path.LastIndexOf("/");
-                if(-1 == lastIndexOf)
-                    lastIndexOf = 0;
+                // "/a/b.jpg" gives "b.jpg"; a path with no slash comes back whole.
+                int lastIndexOf = path.LastIndexOf("/") + 1;
                 newFileName = path.Substring(lastIndexOf,( path.Length - lastIndexOf));
 
              }

@@ -466,6 +466,7 @@ namespace MelneNo
 				if (null == cameraToast) 
 					cameraToast = new Toast ();
 				cameraToast.setText (UIStringTable.Get(UIStringID.ID_NO_CAMERA_DEVICE));
+				cameraToast.Show ();
 				return;
 			}
 

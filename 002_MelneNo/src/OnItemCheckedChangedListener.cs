@@ -1,0 +1,4 @@
+namespace MelneNo
+{
+	public delegate void OnItemCheckedChangedListener(WallpaperListPanelItem item, bool isChecked);
+}

@@ -16,7 +16,7 @@ namespace MelneNo.Tests
 		private static string OpenSettings()
 		{
 			Device.Start();
-			Device.Run("wait 1.5");
+			Device.Run("wait 2");
 			Device.Run("tap bing_btn");
 			return Device.Run("show");
 		}

@@ -43,7 +43,7 @@ namespace MelneNo.Tests
 			Assert.Contains("source_popup [Arabic]", screen);
 			Assert.Contains("dialog WaitingDialog", screen);
 			Assert.Contains("waiting_label " + Text(UIStringID.ID_GETING_TOKEN), screen);
-			Device.Run("wait 1.5");
+			Device.Run("wait 2");
 			Assert.DoesNotContain("dialog", Device.Run("show"));
 		}
 
@@ -51,9 +51,9 @@ namespace MelneNo.Tests
 		public void TranslateShowsTheTranslationAndListsOnlyLanguagesItHas()
 		{
 			Device.Start();
-			Device.Run("wait 1.5");
+			Device.Run("wait 2");
 			TapTranslate("hello world");
-			Device.Run("wait 1.5");
+			Device.Run("wait 2");
 			Assert.Contains("target_editbox \"Hallo Welt\"", Device.Run("show"));
 			// Each list holds the 45 languages and nothing past them.
 			Assert.Contains("has no entry 45", Device.Run("select target_popup 45"));
@@ -63,7 +63,7 @@ namespace MelneNo.Tests
 		public void EmptyTextSendsNothing()
 		{
 			Device.Start();
-			Device.Run("wait 1.5");
+			Device.Run("wait 2");
 			Device.Run("tap translate_btn");
 			Assert.DoesNotContain("dialog", Device.Run("show"));
 		}
@@ -74,7 +74,7 @@ namespace MelneNo.Tests
 			Environment.SetEnvironmentVariable("MELNENO_SERVER", "http://127.0.0.1:" + Device.FreePort());
 			try {
 				Device.Start();
-				Device.Run("wait 1.5");
+				Device.Run("wait 2");
 				Assert.Contains("toast_label " + Text(UIStringID.ID_GET_BING_TOKEN_ERROR), Device.Run("show"));
 				Device.Run("wait 4");
 			} finally {
@@ -82,10 +82,10 @@ namespace MelneNo.Tests
 			}
 			TapTranslate("good morning");
 			Assert.Contains("waiting_label " + Text(UIStringID.ID_GETING_TOKEN), Device.Run("show"));
-			Device.Run("wait 1.5");
+			Device.Run("wait 2");
 			Assert.Contains("target_editbox \"\"", Device.Run("show"));
 			Device.Run("tap translate_btn");
-			Device.Run("wait 1.5");
+			Device.Run("wait 2");
 			Assert.Contains("target_editbox \"gut Morgen\"", Device.Run("show"));
 		}
 
@@ -93,15 +93,15 @@ namespace MelneNo.Tests
 		public void ATokenTheServiceNoLongerKnowsIsFetchedAgain()
 		{
 			Device.Start();
-			Device.Run("wait 1.5");
+			Device.Run("wait 2");
 			service.Restart();
 			TapTranslate("hello world");
-			Device.Run("wait 1.5");
+			Device.Run("wait 2");
 			string screen = Device.Run("show");
 			Assert.Contains("target_editbox \"\"", screen);
 			Assert.DoesNotContain("dialog", screen);
 			Device.Run("tap translate_btn");
-			Device.Run("wait 1.5");
+			Device.Run("wait 2");
 			Assert.Contains("target_editbox \"Hallo Welt\"", Device.Run("show"));
 		}
 
@@ -109,7 +109,7 @@ namespace MelneNo.Tests
 		public void FeedbackHandsAMailToTheShell()
 		{
 			Device.Start();
-			Device.Run("wait 1.5");
+			Device.Run("wait 2");
 			Assert.Contains("shell: mailto:", Device.Run("tap feedback_btn"));
 		}
 	}

@@ -38,20 +38,12 @@ namespace Sce.PlayStation.HighLevel.UI
 		}
 	}
 
+	// Nothing is drawn, so a font has nothing to keep.
 	public class UIFont
 	{
 		public UIFont(FontAlias alias, int size, FontStyle style)
 		{
-			Alias = alias;
-			Size = size;
-			Style = style;
 		}
-
-		public FontAlias Alias { get; private set; }
-
-		public int Size { get; private set; }
-
-		public FontStyle Style { get; private set; }
 	}
 
 	public struct NinePatchMargin

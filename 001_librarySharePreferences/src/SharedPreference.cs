@@ -235,9 +235,9 @@ namespace library_SharePreferences
             if (configDictionary.Count <= 0)
                 return false;
             try {
-                if(File.Exists(FileKey))
-                    File.Delete(FileKey);
-                FileStream fs = File.Open(FileKey, FileMode.Create);
+                // The document is built in memory first, so a key or value that can't be written
+                // leaves the existing file whole.
+                MemoryStream fs = new MemoryStream();
                 using (fs)
                 {
                     XmlWriterSettings settings = new XmlWriterSettings();
@@ -265,6 +265,9 @@ namespace library_SharePreferences
                         fs.Close();
                     }
                 }
+                if(File.Exists(FileKey))
+                    File.Delete(FileKey);
+                File.WriteAllBytes(FileKey, fs.ToArray());
             } catch (Exception e) {
                 Console.WriteLine("Editor save Exception:"+e);
                 return false;

@@ -783,7 +783,7 @@ namespace MelneNo
 
                     doc.LoadHtml(responseStr);
                     HtmlAgilityPack.HtmlNode htmlNode = doc.DocumentNode;
-                    string result = htmlNode.InnerText;
+                    string result = HtmlAgilityPack.HtmlEntity.DeEntitize(htmlNode.InnerText);
 					Console.WriteLine("result:"+result);
 					this.target_editbox.Text = result;
 				}

@@ -112,7 +112,8 @@ namespace MelneNo
         {
             string newFileName = null;
             if(!string.IsNullOrEmpty(path)){
-                int lastIndexOf = path.LastIndexOf(".");
+                // Only a dot after the last slash starts the file's extension.
+                int lastIndexOf = path.LastIndexOf(".") > path.LastIndexOf("/") ? path.LastIndexOf(".") : -1;
                 string  fileSuffix = -1 == lastIndexOf ? "" : path.Substring(lastIndexOf, (path.Length - lastIndexOf));
                 string guid = Guid.NewGuid().ToString();
                 newFileName = guid + fileSuffix;

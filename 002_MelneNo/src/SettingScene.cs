@@ -440,7 +440,9 @@ namespace MelneNo
 
 						// The old asset is disposed before the new one is loaded so that two
 						// full-screen backgrounds are never held at once.
-						ImageBox_background.Image.Dispose();
+						// An earlier failed load leaves no asset to dispose.
+						if (null != ImageBox_background.Image)
+							ImageBox_background.Image.Dispose();
 						ImageBox_background.Image = null;
 						ImageBox_background.Image = new ImageAsset (mainBgPath);
 					} catch (Exception e) {

@@ -49,6 +49,14 @@ namespace MelneNo.Tests
 		}
 
 		[Fact]
+		public void ACommitThatCannotBeWrittenKeepsTheSavedFile()
+		{
+			preferences.editor(Name).PutInt("i", 1).Commit();
+			Assert.False(preferences.editor(Name).PutString("not a name", "x").Commit());
+			Assert.Equal(1, preferences.GetInt("i", 0, Name));
+		}
+
+		[Fact]
 		public void ASecondEditorKeepsTheKeysAlreadySaved()
 		{
 			preferences.editor(Name).PutString("first", "1").Commit();

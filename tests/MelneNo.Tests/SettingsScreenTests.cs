@@ -77,6 +77,16 @@ namespace MelneNo.Tests
 		}
 
 		[Fact]
+		public void AThemeIsShownAfterASavedPictureFailedToLoad()
+		{
+			Directory.CreateDirectory("/Documents");
+			SettingUtil.getInstace().SaveWallPaperMainBgPath("/Documents/Photos/missing.png");
+			OpenSettings();
+			Device.Run("select GridListPanel_wallpaper 1");
+			Assert.Contains("ImageBox_background " + Theme(10002), Device.Run("show"));
+		}
+
+		[Fact]
 		public void FeedbackHandsAMailToTheShell()
 		{
 			OpenSettings();

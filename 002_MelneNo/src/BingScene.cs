@@ -174,12 +174,12 @@ namespace MelneNo
 			// Style
 			this.feedback_btn.Style = global::Sce.PlayStation.HighLevel.UI.ButtonStyle.Custom;
 			// CustomImage
-			CustomButtonImageSettings feebackBtnSetting = new CustomButtonImageSettings ();
-			feebackBtnSetting.BackgroundNormalImage = new ImageAsset("/Application/assets/melneno_btn_feedback_bg.png");
-			feebackBtnSetting.BackgroundPressedImage = new ImageAsset("/Application/assets/melneno_btn_feedback_bg_hl.png");
-			feebackBtnSetting.BackgroundDisabledImage = null;
-			feebackBtnSetting.BackgroundNinePatchMargin = new NinePatchMargin (10, 10, 10, 10);
-			this.feedback_btn.CustomImage = feebackBtnSetting;
+			CustomButtonImageSettings feedbackBtnSetting = new CustomButtonImageSettings ();
+			feedbackBtnSetting.BackgroundNormalImage = new ImageAsset("/Application/assets/melneno_btn_feedback_bg.png");
+			feedbackBtnSetting.BackgroundPressedImage = new ImageAsset("/Application/assets/melneno_btn_feedback_bg_hl.png");
+			feedbackBtnSetting.BackgroundDisabledImage = null;
+			feedbackBtnSetting.BackgroundNinePatchMargin = new NinePatchMargin (10, 10, 10, 10);
+			this.feedback_btn.CustomImage = feedbackBtnSetting;
 			this.feedback_btn.ButtonAction += (object sender, TouchEventArgs e) => {
 				string mailAddr = "mailto:support@translator.example?subject=Feedback for MelneNo";
 				Shell.Action action = Shell.Action.BrowserAction(mailAddr);
@@ -590,7 +590,7 @@ namespace MelneNo
 				UISystem.PushScene(settingScene);
 			};
 
-            string path = SettingUtil.getInstace().GetWallPaperMainBgPath();
+            string path = SettingUtil.getInstance().GetWallPaperMainBgPath();
 			if (path != null && path.Length > 0)
 			{
                 try
@@ -732,8 +732,8 @@ namespace MelneNo
 			string url = "https://datamarket.accesscontrol.windows.net/v2/OAuth2-13/";
 			System.Collections.Generic.Dictionary<string , object> dict = new Dictionary<string, object> ();
 			dict.Add ("client_id", HttpUtility.UrlEncode(Config.BING_CLIENT_ID));
-			dict.Add ("client_secret", HttpUtility.UrlEncode(Config.BINT_CLIENT_SECRET));
-			dict.Add ("scope" , Config.BINT_SCOPE);
+			dict.Add ("client_secret", HttpUtility.UrlEncode(Config.BING_CLIENT_SECRET));
+			dict.Add ("scope" , Config.BING_SCOPE);
 			dict.Add ("grant_type" , "client_credentials");
 			networkUtil.httpPost (url, HTTP_KEY_GET_BING_TOKEN ,dict ,this);
 

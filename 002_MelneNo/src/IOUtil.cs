@@ -37,7 +37,7 @@ namespace MelneNo
 
         /**
          * 保存配置文件信息
-         * @isShuShiDu 如果为true则认为是摄氏度
+         * @isSheShiDu 如果为true则认为是摄氏度
          * @return 保存是否成功
          */
 
@@ -126,7 +126,7 @@ namespace MelneNo
          * @param path
          * @return 原始名称
          * */
-        private string getOrignalFileNameByPath(string path)
+        private string getOriginalFileNameByPath(string path)
         {
             string newFileName = null;
             if(!string.IsNullOrEmpty(path)){

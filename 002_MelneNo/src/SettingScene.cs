@@ -345,8 +345,8 @@ namespace MelneNo
 			{
 				this.CurrSelectIndex = e.Index;
 				WallPaperModel wallPaperModel = this.wallpaperList[this.CurrSelectIndex];
-				SettingUtil.getInstace().SaveWallPaperMainBgPath(wallPaperModel.MainBgPath);
-				SettingUtil.getInstace().SaveThemeTextColor(wallPaperModel.TextColor);
+				SettingUtil.getInstance().SaveWallPaperMainBgPath(wallPaperModel.MainBgPath);
+				SettingUtil.getInstance().SaveThemeTextColor(wallPaperModel.TextColor);
 			};
 		}
 
@@ -365,7 +365,7 @@ namespace MelneNo
 				this.wallpaperList.AddRange(configWallPaperList);
 			}
 
-			this.MainBgPath = SettingUtil.getInstace().GetWallPaperMainBgPath();
+			this.MainBgPath = SettingUtil.getInstance().GetWallPaperMainBgPath();
 			// When no background has been saved, the first theme is marked as selected. This is
 			// set directly on the field, so no background is reloaded.
 			if (string.IsNullOrEmpty(this.MainBgPath)) {
@@ -672,8 +672,8 @@ namespace MelneNo
 				MainBgPath = desFilePath;
 				// A custom picture has no theme colour of its own, so the text colour is forced to
 				// opaque white in "R,G,B,A" form.
-				SettingUtil.getInstace().SaveThemeTextColor("255,255,255,255");
-				SettingUtil.getInstace().SaveWallPaperMainBgPath(desFilePath);
+				SettingUtil.getInstance().SaveThemeTextColor("255,255,255,255");
+				SettingUtil.getInstance().SaveWallPaperMainBgPath(desFilePath);
 
 				//取消选中
 				CurrSelectIndex = -1;
@@ -799,8 +799,8 @@ namespace MelneNo
 				MainBgPath = desFilePath;
 				// A custom picture has no theme colour of its own, so the text colour is forced to
 				// opaque white in "R,G,B,A" form.
-				SettingUtil.getInstace().SaveThemeTextColor("255,255,255,255");
-				SettingUtil.getInstace().SaveWallPaperMainBgPath(desFilePath);
+				SettingUtil.getInstance().SaveThemeTextColor("255,255,255,255");
+				SettingUtil.getInstance().SaveWallPaperMainBgPath(desFilePath);
 
 				//取消选中
 				CurrSelectIndex = -1;

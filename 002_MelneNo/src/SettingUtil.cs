@@ -31,7 +31,7 @@ namespace MelneNo
 		/// Lazily created with no locking, so the first call from two threads at once could build
 		/// two instances.
 		/// </summary>
-		public static SettingUtil getInstace ()
+		public static SettingUtil getInstance ()
 		{
 			if (null == _instance) {
 				_instance = new SettingUtil ();

@@ -80,7 +80,7 @@ namespace MelneNo.Tests
 		public void AThemeIsShownAfterASavedPictureFailedToLoad()
 		{
 			Directory.CreateDirectory("/Documents");
-			SettingUtil.getInstace().SaveWallPaperMainBgPath("/Documents/Photos/missing.png");
+			SettingUtil.getInstance().SaveWallPaperMainBgPath("/Documents/Photos/missing.png");
 			OpenSettings();
 			Device.Run("select GridListPanel_wallpaper 1");
 			Assert.Contains("ImageBox_background " + Theme(10002), Device.Run("show"));

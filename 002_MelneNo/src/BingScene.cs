@@ -768,7 +768,7 @@ namespace MelneNo
 
 		}
 
-		private void analyTranslateJson(string responseStr ){
+		private void analyTranslateXml(string responseStr ){
 
 			/*
 			 <string xmlns="http://schemas.microsoft.com/2003/10/Serialization/">测试</string>
@@ -792,7 +792,7 @@ namespace MelneNo
 				//解析异常，意味着返回的内容无法解析，可能是access_token到期。
 				//重新获取一次access_token再请求
 				getBingToken();
-				Console.WriteLine("analyTranslateJson exception:"+e);
+				Console.WriteLine("analyTranslateXml exception:"+e);
 			}
 		}
 		#endregion
@@ -809,7 +809,7 @@ namespace MelneNo
 			}
 
 			case HTTP_KEY_TRANSLATE:
-				analyTranslateJson(responseStr);
+				analyTranslateXml(responseStr);
 				break;
 			default:
 				Console.WriteLine("httpCallBack has other Key:"+key);

@@ -213,7 +213,7 @@ namespace MelneNo
 			translate_btn_setting.BackgroundNormalImage = new ImageAsset("/Application/assets/melneno_btn_feedback_bg.png");
 			translate_btn_setting.BackgroundPressedImage = new ImageAsset("/Application/assets/melneno_btn_feedback_bg_hl.png");
 			translate_btn_setting.BackgroundDisabledImage = null;
-			translate_btn_setting.BackgroundNinePatchMargin = new NinePatchMargin (10, 10, 10, 10);;
+			translate_btn_setting.BackgroundNinePatchMargin = new NinePatchMargin (10, 10, 10, 10);
 			this.translate_btn.CustomImage = translate_btn_setting;
 
 			this.translate_btn.ButtonAction +=
@@ -221,13 +221,8 @@ namespace MelneNo
 				string originText = this.source_editbox.Text;
 				if(originText != null && originText.Length>0  ){
 					this.auto_recognize_label.Text = "";
-					string source=null ,  target = null;
-					int sourceIndex = source_popup.SelectedIndex;
-					LanguageModel sourceLang = this.languageList [sourceIndex];
-					source =  sourceLang.languageCode ;
-					int targetIndex = target_popup.SelectedIndex;
-					LanguageModel targetLang = this.languageList [targetIndex];
-					target =  targetLang.languageCode ;
+					string source = this.languageList [source_popup.SelectedIndex].languageCode;
+					string target = this.languageList [target_popup.SelectedIndex].languageCode;
 
 					showWaitingDialog (UIStringTable.Get(UIStringID.ID_TRANSLATEING) );
 					apiTranslate (source,target,originText);
@@ -329,65 +324,51 @@ namespace MelneNo
 				this.DesignHeight = 544;
 				this.ImageBox_1.SetPosition(0.0f, 0.0f);
 				this.ImageBox_1.SetSize(960.0f, 544.0f);
-				this.ImageBox_1.Anchors = ((Anchors)(((Anchors.Left | Anchors.Top)
-				| Anchors.Right)
-				| Anchors.Bottom));
+				this.ImageBox_1.Anchors = Anchors.Left | Anchors.Top | Anchors.Right | Anchors.Bottom;
 				this.ImageBox_1.Visible = true;
 				this.Panel_1.SetPosition(0.0f, 0.0f);
 				this.Panel_1.SetSize(960.0f, 544.0f);
-				this.Panel_1.Anchors = ((Anchors)(((Anchors.Left | Anchors.Top)
-				| Anchors.Right)
-				| Anchors.Bottom));
+				this.Panel_1.Anchors = Anchors.Left | Anchors.Top | Anchors.Right | Anchors.Bottom;
 				this.Panel_1.Visible = true;
 				this.Left_panel.SetPosition(0.0f, 0.0f);
 				this.Left_panel.SetSize(404.0f, 544.0f);
-				this.Left_panel.Anchors = ((Anchors)(((Anchors.Left | Anchors.Top)
-				| Anchors.Bottom)));
+				this.Left_panel.Anchors = Anchors.Left | Anchors.Top | Anchors.Bottom;
 				this.Left_panel.Visible = true;
 				this.source_label.SetPosition(22.0f, 30.0f);
 				this.source_label.SetSize(360.0f, 55.0f);
-				this.source_label.Anchors = ((Anchors)(((Anchors.Left | Anchors.Top)
-				| Anchors.Right)));
+				this.source_label.Anchors = Anchors.Left | Anchors.Top | Anchors.Right;
 				this.source_label.Visible = true;
 				this.source_editbox.SetPosition(22.0f, 230.0f);
 				this.source_editbox.SetSize(351.0f, 285.0f);
-				this.source_editbox.Anchors = ((Anchors)(((Anchors.Left | Anchors.Top)
-				| Anchors.Right)
-				| Anchors.Bottom));
+				this.source_editbox.Anchors = Anchors.Left | Anchors.Top | Anchors.Right | Anchors.Bottom;
 				this.source_editbox.Visible = true;
 				this.source_popup.SetPosition(22.0f, 98.0f);
 				this.source_popup.SetSize(303.0f, 56.0f);
-				this.source_popup.Anchors = ((Anchors)(((Anchors.Left | Anchors.Right)
-				| Anchors.Height)));
+				this.source_popup.Anchors = Anchors.Left | Anchors.Right | Anchors.Height;
 				this.source_popup.Visible = true;
 				this.auto_recognize_label.SetPosition(22.0f, 182.0f);
 				this.auto_recognize_label.SetSize(556.0f, 37.0f);
-				this.auto_recognize_label.Anchors = ((Anchors)(Anchors.Left | Anchors.Top));
+				this.auto_recognize_label.Anchors = Anchors.Left | Anchors.Top;
 				this.auto_recognize_label.Visible = true;
 				this.Right_panel.SetPosition(556.0f, 0.0f);
 				this.Right_panel.SetSize(404.0f, 544.0f);
-				this.Right_panel.Anchors = ((Anchors)(((Anchors.Right | Anchors.Top)
-				| Anchors.Bottom)));
+				this.Right_panel.Anchors = Anchors.Right | Anchors.Top | Anchors.Bottom;
 				this.Right_panel.Visible = true;
 				this.target_popup.SetPosition(22.0f, 98.0f);
 				this.target_popup.SetSize(303.0f, 56.0f);
-				this.target_popup.Anchors = ((Anchors)(((Anchors.Left | Anchors.Right)
-				| Anchors.Height)));
+				this.target_popup.Anchors = Anchors.Left | Anchors.Right | Anchors.Height;
 				this.target_popup.Visible = true;
 				this.target_label.SetPosition(22.0f, 30.0f);
 				this.target_label.SetSize(360.0f, 55.0f);
-				this.target_label.Anchors = ((Anchors)(((Anchors.Left | Anchors.Top)
-				| Anchors.Right)));
+				this.target_label.Anchors = Anchors.Left | Anchors.Top | Anchors.Right;
 				this.target_label.Visible = true;
 				this.target_editbox.SetPosition(26.0f, 230.0f);
 				this.target_editbox.SetSize(351.0f, 285.0f);
-				this.target_editbox.Anchors = ((Anchors)(((Anchors.Left | Anchors.Top)
-				| Anchors.Right)
-				| Anchors.Bottom));
+				this.target_editbox.Anchors = Anchors.Left | Anchors.Top | Anchors.Right | Anchors.Bottom;
 				this.target_editbox.Visible = true;
 				this.feedback_btn.SetPosition(826.0f, 0.0f);
 				this.feedback_btn.SetSize(134.0f, 37.0f);
-				this.feedback_btn.Anchors = ((Anchors)(Anchors.Right | Anchors.Top));
+				this.feedback_btn.Anchors = Anchors.Right | Anchors.Top;
 				this.feedback_btn.Visible = true;
 				this.bing_btn.SetPosition(399.0f, 30.0f);
 				this.bing_btn.SetSize(157.0f, 59.0f);
@@ -399,9 +380,7 @@ namespace MelneNo
 				this.translate_btn.Visible = true;
 				this.Button_back.SetPosition(0.0f, 0.0f);
 				this.Button_back.SetSize(80.0f, 43.0f);
-				this.Button_back.Anchors = ((Anchors)(((Anchors.Left | Anchors.Top)
-				| Anchors.Width)
-				| Anchors.Height));
+				this.Button_back.Anchors = Anchors.Left | Anchors.Top | Anchors.Width | Anchors.Height;
 				this.Button_back.Visible = true;
 				break;
 			}

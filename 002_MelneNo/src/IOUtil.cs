@@ -87,7 +87,7 @@ namespace MelneNo
                         // Copies in 2048 byte chunks until Read returns 0 at end of file; each
                         // chunk is written with the count actually read.
                         while((len = fromFile.Read(buffer, 0, (int)bufferLen)) > 0){
-                            toStream.Write(buffer, 0, (int)len);
+                            toStream.Write(buffer, 0, len);
                             toStream.Flush();
                         }
                             toStream.Close();

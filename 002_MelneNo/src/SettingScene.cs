@@ -54,8 +54,7 @@ namespace MelneNo
 				if (e.TouchEvents.PrimaryTouchEvent.Type == TouchEventType.Down)
 				{
 					// Tapping the wallpaper row shows or hides the theme grid.
-					bool flag = this.GridListPanel_wallpaper.Visible;
-					this.GridListPanel_wallpaper.Visible = !flag;
+					this.GridListPanel_wallpaper.Visible = !this.GridListPanel_wallpaper.Visible;
 				}
 			};
 			this.Label_custom_wallpaper.TouchEventReceived += (object sender, TouchEventArgs e) => 
@@ -288,8 +287,7 @@ namespace MelneNo
 
 		private void onShowing(object sender, EventArgs e)
 		{
-			LayoutOrientation currentLayoutOrientation = this._currentLayoutOrientation;
-			if (currentLayoutOrientation == LayoutOrientation.Vertical)
+			if (this._currentLayoutOrientation == LayoutOrientation.Vertical)
 			{
 				return;
 			}
@@ -297,8 +295,7 @@ namespace MelneNo
 
 		private void onShown(object sender, EventArgs e)
 		{
-			LayoutOrientation currentLayoutOrientation = this._currentLayoutOrientation;
-			if (currentLayoutOrientation == LayoutOrientation.Vertical)
+			if (this._currentLayoutOrientation == LayoutOrientation.Vertical)
 			{
 				return;
 			}
@@ -328,15 +325,15 @@ namespace MelneNo
 		private static PhotoImportDialog sm_PhotoImportDialog = null;
 		private static string sm_Filename = string.Empty;
 		private string desCameraPicFile = null;
-		private SettingScene.ResourceLoadedState loadPicFromPhotoAlbumState = SettingScene.ResourceLoadedState.Init;
-		private SettingScene.ResourceLoadedState loadPicFromCameraState = SettingScene.ResourceLoadedState.Init;
+		private ResourceLoadedState loadPicFromPhotoAlbumState = ResourceLoadedState.Init;
+		private ResourceLoadedState loadPicFromCameraState = ResourceLoadedState.Init;
 		private string desPicFilePath = null;
 
 		private void init()
 		{
 			this.initWallPaperList();
 			this.GridListPanel_wallpaper.BackgroundColor = new UIColor(1f, 1f, 1f, 0.5f);
-			this.GridListPanel_wallpaper.SetListItemUpdater(new ListItemUpdater(this.WallpaperGridItemUpdater));
+			this.GridListPanel_wallpaper.SetListItemUpdater(this.WallpaperGridItemUpdater);
 			this.GridListPanel_wallpaper.ItemCount = wallpaperList.Count;
 			this.GridListPanel_wallpaper.SnapScroll = true;
 			// Choosing a theme saves both its background path and its text colour. Setting the
@@ -394,7 +391,7 @@ namespace MelneNo
 			wallpaperListPanelItem.WallpaperModel = wallPaper;
 			// This is the only place the highlight is decided: an item is selected exactly when
 			// its index equals currSelectIndex.
-			wallpaperListPanelItem.IsSelected = ((index == currSelectIndex) ? true : false);
+			wallpaperListPanelItem.IsSelected = index == currSelectIndex;
 		}
 
 		public int CurrSelectIndex 
@@ -407,10 +404,10 @@ namespace MelneNo
 			{
 				// Assigning the current value does nothing, so nothing is redrawn and nothing
 				// reloads.
-				if (!(currSelectIndex == value)) {
+				if (currSelectIndex != value) {
 					this.currSelectIndex = value;
 					// 更新background 图片为当前选中的 主题。
-					if (!(currSelectIndex < 0 )) {
+					if (currSelectIndex >= 0) {
 						WallPaperModel wallPaper = wallpaperList[currSelectIndex];
 						this.MainBgPath = wallPaper.MainBgPath;
 					}
@@ -637,19 +634,19 @@ namespace MelneNo
 		private void copyCameraPicToDocuments()
 		{
 			loadPicFromCameraState = ResourceLoadedState.Loading;
-			string str = null;
+			string newFilePath = null;
 			try
 			{
-				str = IOUtil.getInstance().copyFileToDocuments(sm_Filename);
+				newFilePath = IOUtil.getInstance().copyFileToDocuments(sm_Filename);
 			}
 			catch (Exception)
 			{
-				str = null;
+				newFilePath = null;
 			}
 			finally
 			{
 				//设置图片文件
-				desCameraPicFile = str;
+				desCameraPicFile = newFilePath;
 				loadPicFromCameraState = ResourceLoadedState.Finished;
 			}
 		}
@@ -764,19 +761,19 @@ namespace MelneNo
 		private void copyPicToDocuments()
 		{
 			loadPicFromPhotoAlbumState = ResourceLoadedState.Loading;
-			string str = null;
+			string newFilePath = null;
 			try
 			{
-				str = IOUtil.getInstance().copyFileToDocuments(sm_Filename);
+				newFilePath = IOUtil.getInstance().copyFileToDocuments(sm_Filename);
 			}
 			catch (Exception)
 			{
-				str = null;
+				newFilePath = null;
 			}
 			finally
 			{
 				//设置图片文件
-				desPicFilePath = str;
+				desPicFilePath = newFilePath;
 				loadPicFromPhotoAlbumState = ResourceLoadedState.Finished;
 			}
 		}
